@@ -5,7 +5,7 @@ public class TouchForm : Form
 {
     public TouchForm()
     {
-        Font = new Font(Font.FontFamily, 16f);
+        Font = new(Font.FontFamily, 16f);
         StartPosition = FormStartPosition.CenterScreen;
         AutoSize = true;
     }
@@ -13,7 +13,7 @@ public class TouchForm : Form
     public T Add<T>(T control, string text) where T : Control
     {
         control.Text = text;
-        control.Bounds = new Rectangle(10, Controls.Count * 60 + 10, 400, 50);
+        control.Bounds = new(10, Controls.Count * 60 + 10, 400, 50);
         Controls.Add(control);
         return control;
     }

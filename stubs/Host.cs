@@ -21,7 +21,6 @@ public class XmlServer : WFServerProxyBase
         return true;
     }
 
-    // Host TABLES USERS IDS RIGHTS
     [STAThread]
     public static void Main(string[] args)
     {
@@ -31,9 +30,9 @@ public class XmlServer : WFServerProxyBase
         string name = "", password, old;
         Console.WriteLine($"Logon {ui.Logon(ref name, out password, false, args[1].Split(','), "登录")} {name} {password}");
         Console.WriteLine($"UserNewPassword {ui.UserNewPassword(out old, out password)} {old} {password}");
-        Console.WriteLine($"SelectGroundId {ui.SelectGroundId(new Collection<string>(args[2].Split(',')), "", null)}");
+        Console.WriteLine($"SelectGroundId {ui.SelectGroundId(new(args[2].Split(',')), "", null)}");
         DataTable table = CurrentServer.GetTableForEdit("PrintParameter");
-        Console.WriteLine("PrintParameterModify " + ui.PrintParameterModify(new TaskPrintInfo { ParameterTable = table }, true));
+        Console.WriteLine("PrintParameterModify " + ui.PrintParameterModify(new() { ParameterTable = table }, true));
         ui.RunningModeEditFormShow(null);
     }
 }

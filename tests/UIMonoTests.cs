@@ -1,4 +1,3 @@
-using System.IO;
 using DRAVALIN.Stubs;
 using Xunit;
 
@@ -11,15 +10,15 @@ public class UIMonoTests
     }
 
     static readonly Probe ui = new();
-    static readonly Form splash = Application.OpenForms.OfType<SplashForm>().Single();
-    static readonly bool splashShown = splash.Visible;
+    static readonly Form splash = Application.OpenForms.OfType<SplashForm>().Single(f => f.Visible);
 
-    // Fills the next dialog as a person would and presses the button.
+    // Operates the next dialog of this thread as a person would.
     static void Drive(string button, Action<Form> fill = null)
     {
+        Thread thread = Thread.CurrentThread;
         void Idle(object sender, EventArgs e)
         {
-            Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
+            Form form = Thread.CurrentThread != thread ? null : Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
             if (form != null)
             {
                 Application.Idle -= Idle;
@@ -35,13 +34,14 @@ public class UIMonoTests
     [Fact]
     public void CreatingShowsSplashUntilFirstDialog()
     {
-        Assert.True(WFCommon.MessageBox is TouchMessageBox && splashShown && !ui.Popup.Visible);
-        Drive("确定", f => Find<TextBox>(f).Text = "a");
-        Assert.True(ui.UserNewPassword(out string o, out string n) && o + n == "a" && splash.IsDisposed);
+        Assert.True(WFCommon.MessageBox is TouchMessageBox && !ui.Popup.Visible);
+        Drive("取消");
+        ui.UserNewPassword(out _, out _);
+        Assert.True(splash.IsDisposed);
     }
 
     [Fact]
-    public void LogonFallsBackToFirstNameAndTrims()
+    public void DialogsReturnWhatIsEntered()
     {
         string shown = null, name = "eve", password;
         Drive("确定", f =>
@@ -52,11 +52,10 @@ public class UIMonoTests
         });
         Assert.True(ui.Logon(ref name, out password, false, new[] { "bob", "amy" }, ""));
         Assert.Equal("bob amy  pw ", $"{shown} {name} {password}");
-    }
-
-    [Fact]
-    public void ChoiceDialogsReturnWhatIsPressed()
-    {
+        Drive("取消");
+        Assert.True(!ui.Logon(ref name, out password, true, new[] { "bob" }, "") && name + password == "");
+        Drive("确定", f => Find<TextBox>(f).Text = "a");
+        Assert.True(ui.UserNewPassword(out string o, out string n) && o + n == "a");
         Drive("8");
         Assert.Equal(8, ui.SelectGroundId(new() { "3", "8" }, "", null));
         Drive("重置序号");
@@ -66,13 +65,12 @@ public class UIMonoTests
     [Fact]
     public void RunTypeEditorSavesWithTheRight()
     {
-        string file = Path.GetTempFileName();
-        File.Copy("../../../../stubs/tables.xml", file, true);
-        WFServerProxyBase.CurrentServer = new XmlServer(file);
+        System.IO.File.Copy("../../../../stubs/tables.xml", "t.xml", true);
+        WFServerProxyBase.CurrentServer = new XmlServer("t.xml");
         WFCommon.UserRights = NamedUserRights.RunModeExchangingWordsSetting;
         Drive("保存", f => Find<DataGridView>(f)[2, 0].Value = "X");
         Drive("关闭");
         ui.RunningModeEditFormShow(null);
-        Assert.Equal("X", new XmlServer(file).GetTableForEdit("RunType").Rows[0]["TypeName"]);
+        Assert.Equal("X", new XmlServer("t.xml").GetTableForEdit("RunType").Rows[0]["TypeName"]);
     }
 }
