@@ -55,7 +55,7 @@ public class UIMonoTests
         Drive("取消");
         Assert.True(!ui.Logon(ref name, out password, true, new[] { "bob" }, "") && name + password == "");
         Drive("确定", f => Find<TextBox>(f).Text = "a");
-        Assert.True(ui.UserNewPassword(out string o, out string n) && o + n == "a");
+        Assert.True(ui.UserNewPassword(out string o, out string n) && o == "a" && n == "");
         Drive("8");
         Assert.Equal(8, ui.SelectGroundId(new() { "3", "8" }, "", null));
         Drive("重置序号");
