@@ -38,7 +38,7 @@ public abstract class UIProxyBase
     public abstract bool Logon(ref string userName, out string userPassword, bool allowEmptyPassword, string[] selectList, string formTitle);
     public abstract bool UserNewPassword(out string oldPassword, out string newPassword);
     public abstract int SelectGroundId(Collection<string> availableId, string dxdDrawName, string title);
-    public abstract TaskPrintChoice PrintParameterModify(TaskPrintInfo printJobJinfo, bool canResetPrintNumber);
+    public abstract TaskPrintChoice PrintParameterModify(TaskPrintInfo printJobInfo, bool canResetPrintNumber);
     public abstract void RunningModeEditFormShow(Control parentCtrl);
 }
 
