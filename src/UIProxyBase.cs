@@ -4,12 +4,12 @@ public abstract class UIProxyBase
 {
     protected Form splashWindow, popupWindow;
 
-    protected UIProxyBase(bool createFlashForm)
+    protected UIProxyBase(bool createSplashForm)
     {
         ManualResetEvent waiting = new(false);
         Thread thread = new(() =>
         {
-            if (createFlashForm)
+            if (createSplashForm)
             {
                 InitSplashForm(null);
                 splashWindow.Show();
